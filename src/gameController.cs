@@ -1,0 +1,308 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+public class gameController : MonoBehaviour
+{
+    public int level;
+    public int stage;
+    public int maxCar;
+    public bool paused;
+    public GameObject pausePanel;
+    public GameObject winPanel;
+
+    int starCount;
+    public GameObject star1;
+    public GameObject star2;
+    public GameObject star3;
+    public Sprite starOn;
+    public Sprite starOff;
+
+    public GameObject losePanel;
+
+    public GameObject scoreWin;
+    public GameObject scoreLose;
+
+    
+
+    public int timeLapse;
+    public bool endGame;
+    public GameObject clock;
+    public bool beingHandled;
+
+    public float happiness;
+    public float traffic;
+
+    public float happinessMax;
+    public float trafficMax;
+    public GameObject trafficFill;
+    public GameObject happinessFill;
+
+    Image trafficImage;
+    Image happinessImage;
+
+    public int powerUpClickedID;
+    public GameObject powerupBtn;
+    public GameObject[] powerupClicked;
+
+    public AudioSource clip;
+    public AudioClip loseClip;
+    public AudioClip winClip;
+    public AudioClip star;
+    public AudioClip scoreIncreased;
+    public bool freezePU;
+    // Start is called before the first frame update
+    void Start()
+    {
+        endGame = false;
+        paused = false;
+        freezePU = false;
+        timeLapse = 0;
+        trafficImage = trafficFill.GetComponent<Image>();
+        happinessImage = happinessFill.GetComponent<Image>();
+        PlayerPrefs.SetInt("coinLevel", 0);
+        PlayerPrefs.SetInt("diamondLevel", 0);
+
+        
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+        if(powerupBtn.activeSelf == false)
+        {
+            powerUpClickedID = 0;
+        }
+        trafficImage.fillAmount = scale(trafficMax, traffic);
+        happinessImage.fillAmount = scale(happinessMax, happiness);
+
+        if (!beingHandled)
+        {
+            StartCoroutine(timeManager());
+        }
+        clock.GetComponent<Text>().text = System.TimeSpan.FromSeconds(timeLapse).ToString();
+
+        
+
+        if (endGame)
+            return;
+
+        if (trafficImage.fillAmount == 1)
+            gameLose();
+
+        if (happinessImage.fillAmount == 1)
+            gameWin();
+
+        if(paused)
+            return;
+
+        happiness += (1 - (traffic / trafficMax)) / 3 / level;
+    }
+    IEnumerator timeManager()
+    {
+        beingHandled = true;
+        yield return new WaitForSeconds(1f);
+
+        
+        if(paused == false)
+        timeLapse++;
+        beingHandled = false;
+    }
+
+    public void clickPU(int PUID)
+    {
+        
+        if (powerUpClickedID == PUID)
+        {
+            powerUpClickedID = 0;
+        }
+        else
+        {
+            powerUpClickedID = PUID;
+        }
+
+    }
+
+    public void clickPause(bool paused)
+    {
+        this.paused = paused;
+        pausePanel.SetActive(paused);
+        if (paused)
+        pausePanel.GetComponent<Animator>().Play("PauseAnimator - in");
+    }
+
+    float scale(float max, float amount)
+    {
+        return amount / max;
+    }
+    public void gameLose()
+    {
+        clip.PlayOneShot(loseClip);
+        losePanel.SetActive(true);
+        paused = true;
+        endGame = true;
+        float coin = (timeLapse / 60);
+        if ((timeLapse / 60) > 8)
+            coin = 8;
+        coin = 10 - (coin );
+        coin = coin * Mathf.Pow(2 ,level) * (stage / 5f);
+        starCount = 0;
+
+        StartCoroutine(setscore(scoreLose, coin, losePanel));
+        PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin") + PlayerPrefs.GetInt("coinLevel"));
+        PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + PlayerPrefs.GetInt("diamondLevel"));
+
+
+
+        
+        coin = coin + PlayerPrefs.GetFloat("xp");
+        while (coin >= PlayerPrefs.GetInt("XPlevel") * 1000)
+        {
+            coin = coin - PlayerPrefs.GetInt("XPlevel") * 1000;
+
+            PlayerPrefs.SetInt("XPlevel", PlayerPrefs.GetInt("XPlevel") + 1);
+        }
+        PlayerPrefs.SetFloat("xp", coin);
+
+        //calculate achievement (fail)
+        PlayerPrefs.SetInt("Ac_Fail", PlayerPrefs.GetInt("Ac_Fail") + 1);
+        if (stage == 1 && level == 1)
+        {
+            PlayerPrefs.SetInt("Ac_FailOnTutorial", 1);
+        }
+    }
+
+    public void gameWin()
+    {
+        clip.PlayOneShot(winClip);
+        winPanel.SetActive(true);
+        paused = true;
+        endGame = true;
+        float coin = timeLapse / 60;
+        if ((timeLapse / 60) > 8)
+            coin = 8;
+        coin = (10 - (coin)) * ((trafficMax-traffic)/trafficMax);
+        print(coin);
+        float binush = level * 1.5f + stage / 10f;
+        if (binush > 4.5f)
+            binush = 4.5f;
+
+        if (coin >= (4+binush))
+        {
+            starCount = 3;
+        }else if(coin >= (1.5f+binush))
+        {
+            starCount = 2;
+        }
+        else
+        {
+            starCount = 1;
+        }
+        coin = coin * Mathf.Pow(5, level) * stage;
+        StartCoroutine(setscore(scoreWin, coin , winPanel));
+        PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin") + PlayerPrefs.GetInt("coinLevel"));
+        PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + PlayerPrefs.GetInt("diamondLevel"));
+
+
+
+        //level
+        coin = coin + PlayerPrefs.GetFloat("xp");
+        while(coin >= PlayerPrefs.GetInt("XPlevel") * 1000)
+        {
+            coin = coin - PlayerPrefs.GetInt("XPlevel") * 1000;
+
+            PlayerPrefs.SetInt("XPlevel", PlayerPrefs.GetInt("XPlevel") + 1);
+        }
+        PlayerPrefs.SetFloat("xp", coin);
+
+
+        //Save
+        string k = "star" + level.ToString() + "_" + stage.ToString();
+        int nstage = stage + 1;
+        int nlevel = level;
+        if(nstage >18)
+        {
+            nstage = 1;
+            nlevel++;
+            print(nlevel);
+            if(PlayerPrefs.GetInt("districtUnlocked") < nlevel)
+            {
+                PlayerPrefs.SetInt("districtUnlocked", nlevel);
+            }
+        }
+        string k1 = "star" + nlevel.ToString() + "_" + nstage.ToString();
+        //calculate achievement (reach stage)
+        int prevStar = PlayerPrefs.GetInt(k);
+        if(prevStar == 0)
+        {
+            PlayerPrefs.SetInt("Ac_ReachStage", PlayerPrefs.GetInt("Ac_ReachStage") + 1);
+        }
+        if (prevStar < starCount)
+        {
+
+            PlayerPrefs.SetInt(k, starCount);
+            //Calculate achievement (total star)
+            PlayerPrefs.SetInt("Ac_TotalStar", PlayerPrefs.GetInt("Ac_TotalStar")+ starCount - prevStar);
+            
+        }
+        if (PlayerPrefs.GetInt(k1) == 4)
+        {
+            PlayerPrefs.SetInt(k1, 0);
+        }
+    }
+    IEnumerator setscore(GameObject score, float val, GameObject panel)
+    {
+        yield return new WaitForSeconds(0.5f);
+        clip.PlayOneShot(scoreIncreased);
+        score.GetComponent<counterIncreaseNumber>().value = val;
+        yield return new WaitForSeconds(1.6f);
+        clip.PlayOneShot(star);
+        if (starCount == 3)
+        {
+            
+            panel.GetComponent<Animator>().Play("WinAnimator - star1");
+            yield return new WaitForSeconds(0.5f);
+            
+            panel.GetComponent<Animator>().Play("WinAnimator - star2");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - star3");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - buttonIn");
+
+        }
+        else if (starCount == 2)
+        {
+            panel.GetComponent<Animator>().Play("WinAnimator - star1");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - star2");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - unstar3");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - buttonIn2");
+        }
+        else if (starCount == 1)
+        {
+            
+            panel.GetComponent<Animator>().Play("WinAnimator - star1");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - unstar2");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - unstar3b");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - buttonIn1");
+        }
+        else if (starCount == 0)
+        {
+            panel.GetComponent<Animator>().Play("WinAnimator - unstar1");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - unstar2");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - unstar3");
+            yield return new WaitForSeconds(0.5f);
+            panel.GetComponent<Animator>().Play("WinAnimator - buttonIn");
+
+        }
+    }
+}
