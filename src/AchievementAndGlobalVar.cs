@@ -194,6 +194,23 @@ public class AchievementAndGlobalVar : MonoBehaviour
         checkAc();
     }
     /// <summary>
+    /// Called by the music button in Main: switches the music on or off, and checksound applies it.
+    /// </summary>
+    public void switchMusic()
+    {
+        music = !music;
+    }
+
+    /// <summary>
+    /// Called by the sound button in Main: switches the sound effects on or off, and checksound
+    /// applies it.
+    /// </summary>
+    public void switchSound()
+    {
+        sound = !sound;
+    }
+
+    /// <summary>
     /// Applies the switches every frame. Music is set to volume 0 or 0.45 on the AudioSource of
     /// musicController.Instance. Every object tagged soundProducer is set to 0 or 0.8. Because the
     /// tag is searched every frame, sources spawned since the last call are also covered.
@@ -229,15 +246,16 @@ public class AchievementAndGlobalVar : MonoBehaviour
     }
     /// <summary>
     /// All eleven blocks follow one rule. Let n be the tier index stored in field 0. A tier is
-    /// reached when the counter is strictly greater than threshold n+1 and n is below 3. Example:
-    /// money spent is 150 and the record is '0|a|b|c'. Since 150 &gt; 100, text becomes 'a' and the
-    /// record is saved as '1|a|b|c'; the next frame compares against 1000. At n = 3 the comparison
-    /// reads the 9999 slot and the guard stops any further advance.
+    /// reached when the counter is at least threshold n+1 and n is below 3, the same rule by which
+    /// achievementHandler lets a tier be claimed. Example: money spent is 100 and the record is
+    /// '0|a|b|c'. Since 100 &gt;= 100, text becomes 'a' and the record is saved as '1|a|b|c'; the
+    /// next frame compares against 1000. At n = 3 the comparison reads the 9999 slot and the guard
+    /// stops any further advance.
     /// </summary>
     private void checkAc()//jalanan ketika achievement update
     {
         
-        if (Ac_MoneySpent[0] > Ac_MoneySpent[int.Parse(Ac_MoneySpentSTR[0]) + 1] && int.Parse(Ac_MoneySpentSTR[0]) < 3)//jika nilai ac saat ini melebihi nilai ac yg di dapat
+        if (Ac_MoneySpent[0] >= Ac_MoneySpent[int.Parse(Ac_MoneySpentSTR[0]) + 1] && int.Parse(Ac_MoneySpentSTR[0]) < 3)//jika nilai ac saat ini mencapai nilai ac yg di dapat
         {
             // Deactivating the panel before activating it makes it run its enable logic again even
             // when it is already showing. If several achievements are reached in the same frame,
@@ -249,7 +267,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             // Only the first four fields are rewritten; any field after field 3 is dropped.
             PlayerPrefs.SetString("Ac_MoneySpentSTR", x + "|" + Ac_MoneySpentSTR[1] + "|" + Ac_MoneySpentSTR[2] + "|" + Ac_MoneySpentSTR[3]);
         }
-        if (Ac_ReachStage[0] > Ac_ReachStage[int.Parse(Ac_ReachStageSTR[0]) + 1] && int.Parse(Ac_ReachStageSTR[0]) < 3)//save next index 
+        if (Ac_ReachStage[0] >= Ac_ReachStage[int.Parse(Ac_ReachStageSTR[0]) + 1] && int.Parse(Ac_ReachStageSTR[0]) < 3)//save next index 
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
@@ -257,7 +275,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             int x = int.Parse(Ac_ReachStageSTR[0]) + 1;
             PlayerPrefs.SetString("Ac_ReachStageSTR", x + "|" + Ac_ReachStageSTR[1] + "|" + Ac_ReachStageSTR[2] + "|" + Ac_ReachStageSTR[3]);
         }
-        if (Ac_UpgradedCar[0] > Ac_UpgradedCar[int.Parse(Ac_UpgradedCarSTR[0]) + 1] && int.Parse(Ac_UpgradedCarSTR[0]) < 3)
+        if (Ac_UpgradedCar[0] >= Ac_UpgradedCar[int.Parse(Ac_UpgradedCarSTR[0]) + 1] && int.Parse(Ac_UpgradedCarSTR[0]) < 3)
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
@@ -265,7 +283,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             int x = int.Parse(Ac_UpgradedCarSTR[0]) + 1;
             PlayerPrefs.SetString("Ac_UpgradedCarSTR", x + "|" + Ac_UpgradedCarSTR[1] + "|" + Ac_UpgradedCarSTR[2] + "|" + Ac_UpgradedCarSTR[3]);
         }
-        if (Ac_TotalStar[0] > Ac_TotalStar[int.Parse(Ac_TotalStarSTR[0]) + 1] && int.Parse(Ac_TotalStarSTR[0]) < 3)
+        if (Ac_TotalStar[0] >= Ac_TotalStar[int.Parse(Ac_TotalStarSTR[0]) + 1] && int.Parse(Ac_TotalStarSTR[0]) < 3)
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
@@ -273,7 +291,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             int x = int.Parse(Ac_TotalStarSTR[0]) + 1;
             PlayerPrefs.SetString("Ac_TotalStarSTR", x + "|" + Ac_TotalStarSTR[1] + "|" + Ac_TotalStarSTR[2] + "|" + Ac_TotalStarSTR[3]);
         }
-        if (Ac_TimeSpent[0] > Ac_TimeSpent[int.Parse(Ac_TimeSpentSTR[0]) + 1] && int.Parse(Ac_TimeSpentSTR[0]) < 3)
+        if (Ac_TimeSpent[0] >= Ac_TimeSpent[int.Parse(Ac_TimeSpentSTR[0]) + 1] && int.Parse(Ac_TimeSpentSTR[0]) < 3)
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
@@ -281,7 +299,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             int x = int.Parse(Ac_TimeSpentSTR[0]) + 1;
             PlayerPrefs.SetString("Ac_TimeSpentSTR", x + "|" + Ac_TimeSpentSTR[1] + "|" + Ac_TimeSpentSTR[2] + "|" + Ac_TimeSpentSTR[3]);
         }
-        if (Ac_Fail[0] > Ac_Fail[int.Parse(Ac_FailSTR[0]) + 1] && int.Parse(Ac_FailSTR[0]) < 3)
+        if (Ac_Fail[0] >= Ac_Fail[int.Parse(Ac_FailSTR[0]) + 1] && int.Parse(Ac_FailSTR[0]) < 3)
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
@@ -289,7 +307,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             int x = int.Parse(Ac_FailSTR[0]) + 1;
             PlayerPrefs.SetString("Ac_FailSTR", x + "|" + Ac_FailSTR[1] + "|" + Ac_FailSTR[2] + "|" + Ac_FailSTR[3]);
         }
-        if (Ac_GetAchievement[0] > Ac_GetAchievement[int.Parse(Ac_GetAchievementSTR[0]) + 1] && int.Parse(Ac_GetAchievementSTR[0]) < 3)
+        if (Ac_GetAchievement[0] >= Ac_GetAchievement[int.Parse(Ac_GetAchievementSTR[0]) + 1] && int.Parse(Ac_GetAchievementSTR[0]) < 3)
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
@@ -298,7 +316,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             PlayerPrefs.SetString("Ac_GetAchievementSTR", x + "|" + Ac_GetAchievementSTR[1] + "|" + Ac_GetAchievementSTR[2] + "|" + Ac_GetAchievementSTR[3]);
         }
         
-        if (Ac_PowerUpUsed[0] > Ac_PowerUpUsed[int.Parse(Ac_PowerUpUsedSTR[0]) + 1] && int.Parse(Ac_PowerUpUsedSTR[0]) < 3)
+        if (Ac_PowerUpUsed[0] >= Ac_PowerUpUsed[int.Parse(Ac_PowerUpUsedSTR[0]) + 1] && int.Parse(Ac_PowerUpUsedSTR[0]) < 3)
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
@@ -307,7 +325,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             PlayerPrefs.SetString("Ac_PowerUpUsedSTR", x + "|" + Ac_PowerUpUsedSTR[1] + "|" + Ac_PowerUpUsedSTR[2] + "|" + Ac_PowerUpUsedSTR[3]);
         }
 
-        if (Ac_OpenCredit[0] > Ac_OpenCredit[int.Parse(Ac_OpenCreditSTR[0]) + 1] && int.Parse(Ac_OpenCreditSTR[0]) < 3)
+        if (Ac_OpenCredit[0] >= Ac_OpenCredit[int.Parse(Ac_OpenCreditSTR[0]) + 1] && int.Parse(Ac_OpenCreditSTR[0]) < 3)
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
@@ -316,7 +334,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             PlayerPrefs.SetString("Ac_OpenCreditSTR", x + "|" + Ac_OpenCreditSTR[1] + "|" + Ac_OpenCreditSTR[2] + "|" + Ac_OpenCreditSTR[3]);
         }
         
-        if (Ac_FailOnTutorial[0] > Ac_FailOnTutorial[int.Parse(Ac_FailOnTutorialSTR[0]) + 1] && int.Parse(Ac_FailOnTutorialSTR[0]) < 3)
+        if (Ac_FailOnTutorial[0] >= Ac_FailOnTutorial[int.Parse(Ac_FailOnTutorialSTR[0]) + 1] && int.Parse(Ac_FailOnTutorialSTR[0]) < 3)
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
@@ -325,7 +343,7 @@ public class AchievementAndGlobalVar : MonoBehaviour
             PlayerPrefs.SetString("Ac_FailOnTutorialSTR", x + "|" + Ac_FailOnTutorialSTR[1] + "|" + Ac_FailOnTutorialSTR[2] + "|" + Ac_FailOnTutorialSTR[3]);
         }
         
-        if (Ac_Forcebuy[0] > Ac_Forcebuy[int.Parse(Ac_ForcebuySTR[0]) + 1] && int.Parse(Ac_ForcebuySTR[0]) < 3)
+        if (Ac_Forcebuy[0] >= Ac_Forcebuy[int.Parse(Ac_ForcebuySTR[0]) + 1] && int.Parse(Ac_ForcebuySTR[0]) < 3)
         {
             achievementTab.SetActive(false);
             achievementTab.SetActive(true);
