@@ -2,7 +2,7 @@
 // tile prefab, buildings on the layout's portals, cars, rescue vehicles, a crossroad's lights, a bus
 // stop, an unsaveZone, the HUD, the guide and the camera. Portals are found from the layout itself:
 // a road tile that no tile leads into spawns cars, and a tile a road leads into that leads nowhere
-// is the entrance of the building beside it.
+// (or off the map's edge) is the entrance of the building beside it.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -31,6 +31,17 @@ public static partial class Scenes
             if (near == null) continue;
             entrances.Remove(near);
             portals.Add(new Portal { spawn = n, entrance = near });
+        }
+        // A lane that runs off the map's edge leads nowhere too: its last tile is an entrance, and
+        // the tile of the other lane that it turns into on the same edge spawns.
+        int last = map.tiles.GetLength(0) - 1;
+        foreach (Node n in map.nodes)
+        {
+            int t = map.tiles[n.x, n.y];
+            bool down = (t >= 4 && t <= 7) || (t >= 12 && t <= 15), up = t == 2 || t == 3 || t == 6 || t == 7 || t == 10 || t == 11 || t == 14 || t == 15;
+            if (!((n.x == 0 && t >= 8) || (n.x == last && t % 2 == 1) || (n.y == 0 && down) || (n.y == last && up))) continue;
+            Node turn = n.neighbours.FirstOrDefault(m => (n.x == 0 || n.x == last) && m.x == n.x || (n.y == 0 || n.y == last) && m.y == n.y);
+            if (turn != null && !portals.Any(q => q.spawn == turn)) portals.Add(new Portal { spawn = turn, entrance = n });
         }
         return portals;
     }
