@@ -113,7 +113,31 @@ public class gameController : MonoBehaviour
 
     public void clickPU(int PUID)
     {
-        
+        // Power-ups 3 and 4 act on the whole map at once, so they spend one and leave nothing
+        // selected; without stock nothing happens.
+        if (PUID >= 3)
+        {
+            if (PlayerPrefs.GetInt("PU" + PUID) > 0)
+            {
+                if (PUID == 3)
+                {
+                    GameObject[] allNormalCar = GameObject.FindGameObjectsWithTag("normalCar");
+                    for (int i = 0; i < allNormalCar.Length; i++)
+                    {
+                        allNormalCar[i].GetComponent<Unit>().onMagicWand();
+                    }
+                }
+                else
+                {
+                    StartCoroutine(freezeManager());
+                }
+                powerUpClickedID = 0;
+                PlayerPrefs.SetInt("PU" + PUID, PlayerPrefs.GetInt("PU" + PUID) - 1);
+                PlayerPrefs.SetInt("Ac_PowerUpUsed", PlayerPrefs.GetInt("Ac_PowerUpUsed") + 1);
+            }
+            return;
+        }
+
         if (powerUpClickedID == PUID)
         {
             powerUpClickedID = 0;
@@ -123,6 +147,14 @@ public class gameController : MonoBehaviour
             powerUpClickedID = PUID;
         }
 
+    }
+
+    // Slows buildings and cars to a quarter for 5 seconds, the span that PU2 stops a building.
+    IEnumerator freezeManager()
+    {
+        freezePU = true;
+        yield return new WaitForSeconds(5f);
+        freezePU = false;
     }
 
     public void clickPause(bool paused)
