@@ -13,7 +13,7 @@ public static class Shown
         Host.Out.WriteLine("scene " + Engine.ActiveScene);
         IEnumerable<GameObject> roots = under != null ? new[] { under }
             : Engine.Objects.Where(o => o.transform.parent == null && o.activeInHierarchy);
-        foreach (GameObject go in roots) Walk(go, 0, under != null);
+        foreach (GameObject go in roots) Walk(go, 0, under != null && under.GetComponent<ClickableTile>() != null);
     }
 
     static void Walk(GameObject go, int depth, bool tiles)

@@ -143,7 +143,7 @@ public static partial class Scenes
         gc.stage = stage;
         gc.maxCar = 8;
         gc.happinessMax = 1200;
-        gc.trafficMax = 150;
+        gc.trafficMax = 250;
         gc.trafficFill = Img("TrafficBar", canvas, S("traffic bar")).gameObject;
         gc.happinessFill = Img("HappinessBar", canvas, S("happiness bar")).gameObject;
         gc.clock = Label("Clock", canvas).gameObject;
