@@ -49,6 +49,7 @@ public static class Host
             case "scene":
                 Scenes.Stage = w.Length > 2 ? int.Parse(w[2]) : 1;
                 Engine.LoadScene(w[1]);
+                Scenes.Stage = 1;
                 Engine.Step();
                 break;
             case "wait":

@@ -123,7 +123,7 @@ public class MenuTests : Play
         Assert.Equal("music story", music.clip.name);
         Do("scene Story");
         Assert.Equal(2, music.played.Count);
-        Assert.Single(Engine.Objects.Where(o => o.name == "BGM"));
-        Assert.Single(Engine.Objects.Where(o => o.name == "AchievementAndGlobalVar"));
+        Assert.Single(Engine.Objects, o => o.name == "BGM");
+        Assert.Single(Engine.Objects, o => o.name == "AchievementAndGlobalVar");
     }
 }
