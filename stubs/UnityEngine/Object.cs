@@ -131,8 +131,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && c.Alive) Engine.Call(mb, methodName);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public static GameObject Find(string path)
         {
             string[] parts = path.Split('/');
@@ -196,8 +194,6 @@ namespace UnityEngine
             MethodInfo m = Engine.FindMethod(GetType(), methodName);
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
         }
-
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public class Transform : Component
