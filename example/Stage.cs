@@ -163,8 +163,6 @@ public static partial class Scenes
             int id = i;
             Btn("PU" + i, gc.powerupBtn, () => gc.clickPU(id)).GetComponent<Image>().sprite = S("power-up " + i);
         }
-        gc.starOn = S("star on");
-        gc.starOff = S("star off");
         foreach (bool win in new[] { true, false })
         {
             GameObject panel = Hidden(O(win ? "WinPanel" : "LosePanel", canvas));

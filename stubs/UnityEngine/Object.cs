@@ -27,7 +27,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return o != null; }
         public override string ToString() { return name; }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
@@ -65,8 +64,6 @@ namespace UnityEngine
         internal bool isAsset;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -166,7 +163,6 @@ namespace UnityEngine
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
         public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 
         // Gives a clone its own copy of any state that MemberwiseClone would share.
         internal virtual void OnCloned() { }

@@ -37,11 +37,10 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool isPlaying;
         public List<string> played = new List<string>();
         internal override void OnCloned() { played = new List<string>(); }
-        public void Play() { isPlaying = true; played.Add(clip?.name); }
-        public void Stop() { isPlaying = false; }
+        public void Play() { played.Add(clip?.name); }
+        public void Stop() { }
         public void PlayOneShot(AudioClip c) { played.Add(c?.name); }
     }
 
