@@ -13,7 +13,6 @@ public static partial class Scenes
     public static readonly string[] CarColours = { "sea", "yellow", "pink", "green", "red", "purple", "orange", "blue" };
     static GameObject canvas;
     static ChangeScene changer;
-    static AchievementAndGlobalVar globals;
 
     public static void Register()
     {
@@ -79,7 +78,7 @@ public static partial class Scenes
         GameObject go = O(name, parent);
         C<Image>(go).sprite = S("button");
         Button b = C<Button>(go);
-        if (click != null) b.onClick.AddListener(() => click());
+        if (click != null) b.onClick.AddListener(click);
         return b;
     }
 
@@ -102,7 +101,7 @@ public static partial class Scenes
         C<musicController>(bgm);
         C<AudioSource>(bgm);
         C<BGMChanger>(O("BGMChanger")).otherClip = A("music " + music);
-        globals = C<AchievementAndGlobalVar>(O("AchievementAndGlobalVar"));
+        C<AchievementAndGlobalVar>(O("AchievementAndGlobalVar"));
         canvas = O("Canvas");
         GameObject popup = Img("Image", O("AchievementPanel", canvas), S("achievement popup")).gameObject;
         C<achievementText>(Label("Text", popup).gameObject);
@@ -158,9 +157,8 @@ public static partial class Scenes
 
         foreach (string scene in new[] { "Story", "Shop", "Achievement", "Highscore", "Credit", "Carpedia" })
             Btn(scene + "Button", canvas, () => changer.LoadScenes(scene));
-        AchievementAndGlobalVar settings = globals;
-        Btn("MusicButton", canvas, settings.switchMusic);
-        Btn("SoundButton", canvas, settings.switchSound);
+        Btn("MusicButton", canvas, login.switchMusic);
+        Btn("SoundButton", canvas, login.switchSound);
         C<backButtonHandler>(O("EscapeKey")).type = 1;
     }
 

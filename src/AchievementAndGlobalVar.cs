@@ -194,23 +194,6 @@ public class AchievementAndGlobalVar : MonoBehaviour
         checkAc();
     }
     /// <summary>
-    /// Called by the music button in Main: switches the music on or off, and checksound applies it.
-    /// </summary>
-    public void switchMusic()
-    {
-        music = !music;
-    }
-
-    /// <summary>
-    /// Called by the sound button in Main: switches the sound effects on or off, and checksound
-    /// applies it.
-    /// </summary>
-    public void switchSound()
-    {
-        sound = !sound;
-    }
-
-    /// <summary>
     /// Applies the switches every frame. Music is set to volume 0 or 0.45 on the AudioSource of
     /// musicController.Instance. Every object tagged soundProducer is set to 0 or 0.8. Because the
     /// tag is searched every frame, sources spawned since the last call are also covered.

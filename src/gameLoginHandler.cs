@@ -168,4 +168,21 @@ public class gameLoginHandler : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Called by the music button in Main: switches the music on or off, and
+    /// AchievementAndGlobalVar.checksound applies it.
+    /// </summary>
+    public void switchMusic()
+    {
+        AchievementAndGlobalVar.music = !AchievementAndGlobalVar.music;
+    }
+
+    /// <summary>
+    /// Called by the sound button in Main: switches the sound effects on or off, and
+    /// AchievementAndGlobalVar.checksound applies it.
+    /// </summary>
+    public void switchSound()
+    {
+        AchievementAndGlobalVar.sound = !AchievementAndGlobalVar.sound;
+    }
 }

@@ -62,7 +62,7 @@ public class AchievementTests : Play
         Login();
         Do("tap MusicButton");
         Assert.Equal(0f, Get<AudioSource>("BGM").volume);
-        Do("tap MusicButton");
+        Do("scene Shop", "scene Main", "tap MusicButton");
         Assert.Equal(0.45f, Get<AudioSource>("BGM").volume);
 
         Do("tap SoundButton", "scene Shop");

@@ -10,7 +10,12 @@ namespace UnityEngine.Events
         readonly List<Action> listeners = new List<Action>();
         public void AddListener(Action call) { listeners.Add(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
+        // As in Unity, a listener whose target is a destroyed object is not called.
+        public void Invoke()
+        {
+            foreach (Action a in listeners.ToArray())
+                if (!(a.Target is Object target) || target != null) a();
+        }
     }
 }
 
