@@ -23,6 +23,12 @@ public class AchievementTests : Play
         Assert.Equal("3|Rich|Crazy Rich|Sultan", PlayerPrefs.GetString("Ac_MoneySpentSTR"));
         Do("wait 1");
         Assert.StartsWith("3|", PlayerPrefs.GetString("Ac_MoneySpentSTR"));
+
+        // With the popup hidden, a tier is still saved; it is only not shown.
+        Obj("Canvas/AchievementPanel/Image").SetActive(false);
+        PlayerPrefs.SetInt("Ac_ReachStage", 5);
+        Do("wait 0.1");
+        Assert.StartsWith("1|", PlayerPrefs.GetString("Ac_ReachStageSTR"));
     }
 
     [Fact]
