@@ -1780,11 +1780,11 @@ void generateLevel()
                 if (x == 47 && y == 20) tiles[x, y] = 5;
                 if (x == 46)
                 {
-                    if (y == 25 || y == 28) tiles[x, y] = 2;
+                    if (y == 18 || y == 21) tiles[x, y] = 2;
                 }
                 if (x == 47)
                 {
-                    if (y == 25 || y == 28) tiles[x, y] = 4;
+                    if (y == 18 || y == 21) tiles[x, y] = 4;
                 }
                 if (y == 19)
                 {

@@ -1,6 +1,7 @@
 /*
  * Mirrors one light's state, set by its crossroad's TrafficLightHandler, onto map node x,y every
- * frame: red books the node and claims it so vehicles wait, while green or yellow clears both.
+ * frame: red books the node and claims it so vehicles wait, while green or yellow clears the booking
+ * and the light's own claim.
  * Clicking the light makes it the green one unless the crossroad is broken.
  */
 using UnityEngine;
@@ -29,13 +30,14 @@ public class TrafficLightButton : MonoBehaviour
         {
             map.nodes[x, y].booked = false;
             this.GetComponent<SpriteRenderer>().sprite = TLPic[0];
-            map.nodes[x, y].occupied = null;
+            // Releases only the light's own claim, so a vehicle on the node keeps its claim.
+            if (map.nodes[x, y].occupied == gameObject) map.nodes[x, y].occupied = null;
         }
         else if (currentLight == "yellow")
         {
             map.nodes[x, y].booked = false;
             this.GetComponent<SpriteRenderer>().sprite = TLPic[1];
-            map.nodes[x, y].occupied = null;
+            if (map.nodes[x, y].occupied == gameObject) map.nodes[x, y].occupied = null;
         }
         else if (currentLight == "red")
         {

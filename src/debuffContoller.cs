@@ -1,7 +1,8 @@
 /*
  * Counts a timer down on each unpaused frame; when it runs out, it picks a random home whose
  * homeStatus is 0, sets its debuffTimer and marks it on fire or without water, then rolls a new
- * wait. Homes are gathered once in Start, so homes tagged later are never picked.
+ * wait; while no home is at 0 it waits for one. Homes are gathered once in Start, so homes tagged
+ * later are never picked.
  */
 using UnityEngine;
 
@@ -27,6 +28,8 @@ public class debuffContoller : MonoBehaviour
             return;
         }
         else if(timer <= 0) {
+            // With no home at status 0 there is none to pick; the next frame tries again.
+            if(!System.Array.Exists(homes, h => h.GetComponent<buildingHandler>().homeStatus == 0)) return;
             int location = UnityEngine.Random.Range(0, homes.Length);
             int badEventType = UnityEngine.Random.Range(0, 2); // 0 is fire, 1 is water
             // Stages below 9 force water and stage 9 forces fire, so only later stages keep the

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,6 +25,12 @@ public class StageTests : Play
         Node n = map.nodes[40, 18];
         Assert.Equal(5, map.tiles[40, 18]);
         Assert.Equal(new[] { map.nodes[40, 17], map.nodes[41, 18] }, n.neighbours);
+
+        // The largest layout's crossing at columns 46-47, rows 19-20 has lanes leading into it.
+        map.level = 21;
+        Engine.StartNow(map);
+        Assert.Contains(map.nodes[46, 19], map.nodes[46, 18].neighbours);
+        Assert.Contains(map.nodes[47, 20], map.nodes[47, 21].neighbours);
     }
 
     [Fact]
@@ -105,6 +112,12 @@ public class StageTests : Play
 
         Do("tap Light3");
         Assert.Equal(new[] { "red", "red", "red", "green" }, lights.Select(l => l.currentLight));
+        // A green light leaves a vehicle's claim on its node alone.
+        Node green = Get<TileMap>("Map").nodes[lights[3].x, lights[3].y];
+        GameObject car = new GameObject("Car");
+        green.occupied = car;
+        Do("wait 0.1");
+        Assert.Same(car, green.occupied);
         Get<TrafficLightHandler>("Crossroad").broken = true;
         Do("tap Light0");
         Assert.Equal("green", lights[3].currentLight);
@@ -156,6 +169,15 @@ public class StageTests : Play
         Debuffed().debuffTimer = 1;
         Do("wait 1.1");
         Assert.True(Shown("LosePanel"));
+
+        // With every home under power-up 2 the frame still ends, and a home is picked once one is free.
+        Do("scene Level1 3");
+        for (int i = 0; Obj("Building" + i) != null; i++) Do("tap PU2", "tap Building" + i);
+        Get<debuffContoller>("Map").timer = 0;
+        Assert.True(Task.Run(Engine.Step).Wait(5000));
+        Assert.Null(Debuffed());
+        Do("wait 5.1");
+        Assert.NotNull(Debuffed());
     }
 
     [Fact]
