@@ -37,13 +37,13 @@ public class Unit : MonoBehaviour
     //kecepatan berjalan kendaraan & tingkat-tingkatannya
     private float moveSpeed;
     /// <summary>
-    /// Upper bound of the random traffic added per blocked frame; pink vehicles overwrite it by
-    /// level in Start.
+    /// Upper bound of the random traffic added per thirtieth of a second blocked; pink vehicles
+    /// overwrite it by level in Start.
     /// </summary>
     public float unpatience;
     /// <summary>
-    /// Upper bound of happiness gained per moving frame; half of it bounds the loss per blocked
-    /// frame, and green vehicles overwrite it by level.
+    /// Upper bound of happiness gained per thirtieth of a second moving; half of it bounds the loss
+    /// per thirtieth of a second blocked, and green vehicles overwrite it by level.
     /// </summary>
     public float friendliness;
 
@@ -535,10 +535,10 @@ public class Unit : MonoBehaviour
 
                 // Random.Range with floats includes both ends; the same amount goes to this
                 // vehicle's tally and to the global traffic.
-                float tmpTrafficbyUnit = Random.Range(0.01f, unpatience);
+                float tmpTrafficbyUnit = Random.Range(0.01f, unpatience) * 30 * Time.deltaTime;
 
                 traffic += tmpTrafficbyUnit;
-                happiness -= Random.Range(0.01f, (friendliness / 2));
+                happiness -= Random.Range(0.01f, (friendliness / 2)) * 30 * Time.deltaTime;
 
                 map.GetComponent<gameController>().traffic += tmpTrafficbyUnit;
             }
@@ -552,7 +552,7 @@ public class Unit : MonoBehaviour
     void Move()
     {
        //hitung happiness
-        happiness += Random.Range(0.01f, friendliness);
+        happiness += Random.Range(0.01f, friendliness) * 30 * Time.deltaTime;
         Turn();
         Vector3 arah = (map.TileCoordToWorldCoord(tileX, tileY) - transform.position).normalized;
         // Base speed is 0.45 units per second, 0.55 while accelerating; a bus on a busStop node

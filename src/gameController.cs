@@ -98,7 +98,9 @@ public class gameController : MonoBehaviour
         if(paused)
             return;
 
-        happiness += (1 - (traffic / trafficMax)) / 3 / level;
+        // Scaled by the frame's time, so a second adds the same at any frame rate: as much as 30
+        // frames did before.
+        happiness += (1 - (traffic / trafficMax)) / 3 / level * 30 * Time.deltaTime;
     }
     IEnumerator timeManager()
     {
