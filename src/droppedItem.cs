@@ -23,6 +23,8 @@ public class droppedItem : MonoBehaviour
 
     void OnMouseDown()
     {
+        // The image is hidden by the first click, so a second one before Destroy pays nothing.
+        if (!img.activeSelf) return;
         GetComponent<AudioSource>().volume= 0.7f;
         GetComponent<AudioSource>().PlayOneShot(clip);
        PlayerPrefs.SetInt(type, PlayerPrefs.GetInt(type) + ammount);

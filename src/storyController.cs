@@ -15,6 +15,7 @@ public class storyController : MonoBehaviour
         index +=1;
         if (index == 5){
             skip();
+            return;
         }
         string state = "story - " + index.ToString();
         GetComponent<Animator>().Play(state);
