@@ -1,5 +1,5 @@
 using System.Linq;
-using System.Threading.Tasks;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -174,7 +174,9 @@ public class StageTests : Play
         Do("scene Level1 3");
         for (int i = 0; Obj("Building" + i) != null; i++) Do("tap PU2", "tap Building" + i);
         Get<debuffContoller>("Map").timer = 0;
-        Assert.True(Task.Run(Engine.Step).Wait(5000));
+        Thread frame = new Thread(Engine.Step) { IsBackground = true };
+        frame.Start();
+        Assert.True(frame.Join(5000));
         Assert.Null(Debuffed());
         Do("wait 5.1");
         Assert.NotNull(Debuffed());
