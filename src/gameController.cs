@@ -98,8 +98,8 @@ public class gameController : MonoBehaviour
         if(paused)
             return;
 
-        // Scaled by the frame's time, so a second adds the same at any frame rate: as much as 30
-        // frames did before.
+        // Scaled by the frame's time, so a second adds the same at any frame rate; 30 is the frame
+        // rate the amounts are tuned for.
         happiness += (1 - (traffic / trafficMax)) / 3 / level * 30 * Time.deltaTime;
     }
     IEnumerator timeManager()
