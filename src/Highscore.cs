@@ -92,7 +92,7 @@ public class Highscore : MonoBehaviour
             string[] entryInfo = entries[i].Split(new char[] { '|' });
             string username = entryInfo[3];
             int score = int.Parse(entryInfo[1]);
-            GameObject nObject = Instantiate(hsItemPrefab, panel.transform.position, Quaternion.identity) as GameObject;
+            GameObject nObject = Instantiate(hsItemPrefab, panel.transform.position, Quaternion.identity);
             nObject.transform.parent = panel.transform;
             nObject.transform.localScale = new Vector3(1,1,1);
             highscoreItem item = nObject.GetComponent<highscoreItem>();

@@ -96,14 +96,14 @@ public class TileMap : MonoBehaviour {
 		{
 			for(int y=0; y < mapSizeX; y++)
 			{
-				GameObject go = (GameObject)Instantiate(tileVisualPrefab, new Vector3(0,0,-5), Quaternion.identity);
+				GameObject go = Instantiate(tileVisualPrefab, new Vector3(0,0,-5), Quaternion.identity);
 
                 //calculate isometric circle cords
                 float TempPosX;
                 float TempPosY;
 
-                float x1 = (float)x;
-                float y1 = (float)y;
+                float x1 = x;
+                float y1 = y;
 
                 TempPosX = x1 - y1;
                 TempPosX *= 0.51f;
@@ -132,8 +132,8 @@ public class TileMap : MonoBehaviour {
 		float TempPosX;
 		float TempPosY;
 
-		x1 = (float)x;
-		y1 = (float)y;
+		x1 = x;
+		y1 = y;
 
 		TempPosX = x1 - y1;
 		TempPosX *= 0.51f;

@@ -330,7 +330,7 @@ public class Unit : MonoBehaviour
                     if (Random.Range(0, 1000) <= chance)
                     {
                         Vector3 arah = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
-                        GameObject droppedCoin = (GameObject)Instantiate(coinPrefab, arah, transform.rotation);
+                        GameObject droppedCoin = Instantiate(coinPrefab, arah, transform.rotation);
                         droppedCoin.GetComponent<droppedItem>().ammount = ammount;
                     }
                 }
@@ -373,7 +373,7 @@ public class Unit : MonoBehaviour
                     if (Random.Range(0, 1000) <= chance)
                     {
                         Vector3 arah = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
-                        GameObject droppedDiamond = (GameObject)Instantiate(diamondPrefab, arah, transform.rotation);
+                        GameObject droppedDiamond = Instantiate(diamondPrefab, arah, transform.rotation);
                         droppedDiamond.GetComponent<droppedItem>().ammount = ammount;
                     }
                 }
@@ -410,7 +410,7 @@ public class Unit : MonoBehaviour
                     if (Random.Range(0, 1000) <= chance)
                     {
                         Vector3 arah = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
-                        GameObject droppedHourglass = (GameObject)Instantiate(PU4Prefab, arah, transform.rotation);
+                        GameObject droppedHourglass = Instantiate(PU4Prefab, arah, transform.rotation);
                         droppedHourglass.GetComponent<droppedItem>().ammount = 1;
                     }
                 }
@@ -426,7 +426,7 @@ public class Unit : MonoBehaviour
                     if (Random.Range(0, 100) <= chance)
                     {
                         Vector3 arah = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
-                        GameObject droppedHourglass = (GameObject)Instantiate(sampahPrefab, arah, transform.rotation);
+                        GameObject droppedHourglass = Instantiate(sampahPrefab, arah, transform.rotation);
                         droppedHourglass.GetComponent<droppedItem>().ammount = Random.Range(1, 10);
                     }
                 }

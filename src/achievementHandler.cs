@@ -62,7 +62,7 @@ public class achievementHandler : MonoBehaviour
             got = need;
         }
         objText.GetComponent<Text>().text = got.ToString() + "/" + need.ToString();
-        objBar.GetComponent<Image>().fillAmount = (float)got / (float)need;
+        objBar.GetComponent<Image>().fillAmount = (float)got / need;
 
         string[] test = PlayerPrefs.GetString(playerPrefName + "STR").Split('|');
         ObjClaim.GetComponent<Button>().enabled = false;

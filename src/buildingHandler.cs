@@ -175,7 +175,7 @@ public class buildingHandler : MonoBehaviour
         //unit
         Vector3 worldPoint = map.TileCoordToWorldCoord(spawnX, spawnY);
         int rand = Random.Range(0, prefabsVehicle.Length);
-        vehicle[i] = Instantiate(prefabsVehicle[rand], worldPoint, Quaternion.identity) as GameObject;
+        vehicle[i] = Instantiate(prefabsVehicle[rand], worldPoint, Quaternion.identity);
         vehicle[i].transform.SetParent(this.transform);
         int randDest = Random.Range(0, destX.Length); //random dest
         vehicle[i].GetComponent<Unit>().destX = destX[randDest];

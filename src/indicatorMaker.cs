@@ -17,7 +17,7 @@ public class indicatorMaker : MonoBehaviour
         {
             GameObject t = target;
             target = null;
-            GameObject arrow = Instantiate(arrowPrefabs, transform.position, transform.rotation) as GameObject;
+            GameObject arrow = Instantiate(arrowPrefabs, transform.position, transform.rotation);
             arrow.transform.SetParent(this.transform);
             arrow.transform.localScale = new Vector3(1, 1, 1);
             arrow.GetComponent<indicatorHandler>().target = t;
