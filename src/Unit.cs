@@ -15,12 +15,12 @@ using UnityEngine.Tilemaps;
 public class Unit : MonoBehaviour
 {
     //tampung posisi tile sebelumnya
-    private int UNtileX;
+    private int prevTileX;
     /// <summary>
     /// Previous tile, released once the vehicle is 0.4 units past it; -1 from Start means none yet,
     /// so the release check is skipped.
     /// </summary>
-    private int UNtileY;
+    private int prevTileY;
 
     //current tile kendaraan sekarang
     public int tileX;
@@ -125,8 +125,8 @@ public class Unit : MonoBehaviour
     {
         happiness = 0f;
         traffic = 0f;
-        UNtileX = -1;
-        UNtileY = -1;
+        prevTileX = -1;
+        prevTileY = -1;
         moveSpeed = 0.45f;
 
         // The extra count keeps zone-gated events off until timeManager removes it 1.5 seconds
@@ -329,8 +329,8 @@ public class Unit : MonoBehaviour
                     // the drop is placed 2 units lower on z than the vehicle.
                     if (Random.Range(0, 1000) <= chance)
                     {
-                        Vector3 arah = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
-                        GameObject droppedCoin = Instantiate(coinPrefab, arah, transform.rotation);
+                        Vector3 dropPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
+                        GameObject droppedCoin = Instantiate(coinPrefab, dropPosition, transform.rotation);
                         droppedCoin.GetComponent<droppedItem>().ammount = ammount;
                     }
                 }
@@ -372,8 +372,8 @@ public class Unit : MonoBehaviour
                     // Level 0 passes 2 of 1000 rolls, level 4 passes 46.
                     if (Random.Range(0, 1000) <= chance)
                     {
-                        Vector3 arah = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
-                        GameObject droppedDiamond = Instantiate(diamondPrefab, arah, transform.rotation);
+                        Vector3 dropPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
+                        GameObject droppedDiamond = Instantiate(diamondPrefab, dropPosition, transform.rotation);
                         droppedDiamond.GetComponent<droppedItem>().ammount = ammount;
                     }
                 }
@@ -409,8 +409,8 @@ public class Unit : MonoBehaviour
                     // One PU4Prefab item, from 2 of 1000 rolls at level 0 to 26 at level 4.
                     if (Random.Range(0, 1000) <= chance)
                     {
-                        Vector3 arah = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
-                        GameObject droppedHourglass = Instantiate(PU4Prefab, arah, transform.rotation);
+                        Vector3 dropPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
+                        GameObject droppedHourglass = Instantiate(PU4Prefab, dropPosition, transform.rotation);
                         droppedHourglass.GetComponent<droppedItem>().ammount = 1;
                     }
                 }
@@ -425,9 +425,9 @@ public class Unit : MonoBehaviour
                     // exclusive.
                     if (Random.Range(0, 100) <= chance)
                     {
-                        Vector3 arah = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
-                        GameObject droppedHourglass = Instantiate(sampahPrefab, arah, transform.rotation);
-                        droppedHourglass.GetComponent<droppedItem>().ammount = Random.Range(1, 10);
+                        Vector3 dropPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z - 2);
+                        GameObject droppedTrash = Instantiate(sampahPrefab, dropPosition, transform.rotation);
+                        droppedTrash.GetComponent<droppedItem>().ammount = Random.Range(1, 10);
                     }
                 }
             }
@@ -493,7 +493,7 @@ public class Unit : MonoBehaviour
 
         // Frees the previous tile once 0.4 units away; UnOccupying only clears it if this vehicle
         // still holds it, so a newer claim survives.
-        if (UNtileX != -1 && Vector3.Distance(transform.position, map.TileCoordToWorldCoord(UNtileX, UNtileY)) >= 0.4f)
+        if (prevTileX != -1 && Vector3.Distance(transform.position, map.TileCoordToWorldCoord(prevTileX, prevTileY)) >= 0.4f)
         {
             UnOccupying();
         }
@@ -667,8 +667,8 @@ public class Unit : MonoBehaviour
 
         // Snapping removes drift before the old tile is stored for release.
         transform.position = map.TileCoordToWorldCoord(tileX, tileY);
-        UNtileX = tileX;
-        UNtileY = tileY;
+        prevTileX = tileX;
+        prevTileY = tileY;
 
         if (currentPath.Count == 1)
         {
@@ -740,9 +740,9 @@ public class Unit : MonoBehaviour
 
     void UnOccupying()
     {
-        if (map.nodes[UNtileX, UNtileY].occupied == this.gameObject)
+        if (map.nodes[prevTileX, prevTileY].occupied == this.gameObject)
         {
-            map.nodes[UNtileX, UNtileY].occupied = null;
+            map.nodes[prevTileX, prevTileY].occupied = null;
         }
     }
 
