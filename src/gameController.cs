@@ -177,28 +177,28 @@ public class gameController : MonoBehaviour
         losePanel.SetActive(true);
         paused = true;
         endGame = true;
-        float coin = (timeLapse / 60);
+        float score = (timeLapse / 60);
         if ((timeLapse / 60) > 8)
-            coin = 8;
-        coin = 10 - (coin );
-        coin = coin * Mathf.Pow(2 ,level) * (stage / 5f);
+            score = 8;
+        score = 10 - (score );
+        score = score * Mathf.Pow(2 ,level) * (stage / 5f);
         starCount = 0;
 
-        StartCoroutine(setscore(scoreLose, coin, losePanel));
+        StartCoroutine(setscore(scoreLose, score, losePanel));
         PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin") + PlayerPrefs.GetInt("coinLevel"));
         PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + PlayerPrefs.GetInt("diamondLevel"));
 
 
 
         
-        coin = coin + PlayerPrefs.GetFloat("xp");
-        while (coin >= PlayerPrefs.GetInt("XPlevel") * 1000)
+        score = score + PlayerPrefs.GetFloat("xp");
+        while (score >= PlayerPrefs.GetInt("XPlevel") * 1000)
         {
-            coin = coin - PlayerPrefs.GetInt("XPlevel") * 1000;
+            score = score - PlayerPrefs.GetInt("XPlevel") * 1000;
 
             PlayerPrefs.SetInt("XPlevel", PlayerPrefs.GetInt("XPlevel") + 1);
         }
-        PlayerPrefs.SetFloat("xp", coin);
+        PlayerPrefs.SetFloat("xp", score);
 
         //calculate achievement (fail)
         PlayerPrefs.SetInt("Ac_Fail", PlayerPrefs.GetInt("Ac_Fail") + 1);
@@ -214,19 +214,19 @@ public class gameController : MonoBehaviour
         winPanel.SetActive(true);
         paused = true;
         endGame = true;
-        float coin = timeLapse / 60;
+        float score = timeLapse / 60;
         if ((timeLapse / 60) > 8)
-            coin = 8;
-        coin = (10 - (coin)) * ((trafficMax-traffic)/trafficMax);
-        print(coin);
-        float binush = level * 1.5f + stage / 10f;
-        if (binush > 4.5f)
-            binush = 4.5f;
+            score = 8;
+        score = (10 - (score)) * ((trafficMax-traffic)/trafficMax);
+        print(score);
+        float bonus = level * 1.5f + stage / 10f;
+        if (bonus > 4.5f)
+            bonus = 4.5f;
 
-        if (coin >= (4+binush))
+        if (score >= (4+bonus))
         {
             starCount = 3;
-        }else if(coin >= (1.5f+binush))
+        }else if(score >= (1.5f+bonus))
         {
             starCount = 2;
         }
@@ -234,41 +234,41 @@ public class gameController : MonoBehaviour
         {
             starCount = 1;
         }
-        coin = coin * Mathf.Pow(5, level) * stage;
-        StartCoroutine(setscore(scoreWin, coin , winPanel));
+        score = score * Mathf.Pow(5, level) * stage;
+        StartCoroutine(setscore(scoreWin, score , winPanel));
         PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin") + PlayerPrefs.GetInt("coinLevel"));
         PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + PlayerPrefs.GetInt("diamondLevel"));
 
 
 
         //level
-        coin = coin + PlayerPrefs.GetFloat("xp");
-        while(coin >= PlayerPrefs.GetInt("XPlevel") * 1000)
+        score = score + PlayerPrefs.GetFloat("xp");
+        while(score >= PlayerPrefs.GetInt("XPlevel") * 1000)
         {
-            coin = coin - PlayerPrefs.GetInt("XPlevel") * 1000;
+            score = score - PlayerPrefs.GetInt("XPlevel") * 1000;
 
             PlayerPrefs.SetInt("XPlevel", PlayerPrefs.GetInt("XPlevel") + 1);
         }
-        PlayerPrefs.SetFloat("xp", coin);
+        PlayerPrefs.SetFloat("xp", score);
 
 
         //Save
-        string k = "star" + level.ToString() + "_" + stage.ToString();
-        int nstage = stage + 1;
-        int nlevel = level;
-        if(nstage >18)
+        string starKey = "star" + level.ToString() + "_" + stage.ToString();
+        int nextStage = stage + 1;
+        int nextLevel = level;
+        if(nextStage >18)
         {
-            nstage = 1;
-            nlevel++;
-            print(nlevel);
-            if(PlayerPrefs.GetInt("districtUnlocked") < nlevel)
+            nextStage = 1;
+            nextLevel++;
+            print(nextLevel);
+            if(PlayerPrefs.GetInt("districtUnlocked") < nextLevel)
             {
-                PlayerPrefs.SetInt("districtUnlocked", nlevel);
+                PlayerPrefs.SetInt("districtUnlocked", nextLevel);
             }
         }
-        string k1 = "star" + nlevel.ToString() + "_" + nstage.ToString();
+        string nextStarKey = "star" + nextLevel.ToString() + "_" + nextStage.ToString();
         //calculate achievement (reach stage)
-        int prevStar = PlayerPrefs.GetInt(k);
+        int prevStar = PlayerPrefs.GetInt(starKey);
         if(prevStar == 0)
         {
             PlayerPrefs.SetInt("Ac_ReachStage", PlayerPrefs.GetInt("Ac_ReachStage") + 1);
@@ -276,14 +276,14 @@ public class gameController : MonoBehaviour
         if (prevStar < starCount)
         {
 
-            PlayerPrefs.SetInt(k, starCount);
+            PlayerPrefs.SetInt(starKey, starCount);
             //Calculate achievement (total star)
             PlayerPrefs.SetInt("Ac_TotalStar", PlayerPrefs.GetInt("Ac_TotalStar")+ starCount - prevStar);
             
         }
-        if (PlayerPrefs.GetInt(k1) == 4)
+        if (PlayerPrefs.GetInt(nextStarKey) == 4)
         {
-            PlayerPrefs.SetInt(k1, 0);
+            PlayerPrefs.SetInt(nextStarKey, 0);
         }
     }
     IEnumerator setscore(GameObject score, float val, GameObject panel)
