@@ -246,57 +246,57 @@ public class AchievementAndGlobalVar : MonoBehaviour
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_MoneySpentSTR[int.Parse(Ac_MoneySpentSTR[0]) + 1];
-            int x = int.Parse(Ac_MoneySpentSTR[0]) + 1;
+            int tier = int.Parse(Ac_MoneySpentSTR[0]) + 1;
             // Only the first four fields are rewritten; any field after field 3 is dropped.
-            PlayerPrefs.SetString("Ac_MoneySpentSTR", x + "|" + Ac_MoneySpentSTR[1] + "|" + Ac_MoneySpentSTR[2] + "|" + Ac_MoneySpentSTR[3]);
+            PlayerPrefs.SetString("Ac_MoneySpentSTR", tier + "|" + Ac_MoneySpentSTR[1] + "|" + Ac_MoneySpentSTR[2] + "|" + Ac_MoneySpentSTR[3]);
         }
         if (Ac_ReachStage[0] >= Ac_ReachStage[int.Parse(Ac_ReachStageSTR[0]) + 1] && int.Parse(Ac_ReachStageSTR[0]) < 3)//save next index 
         {
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_ReachStageSTR[int.Parse(Ac_ReachStageSTR[0]) + 1];
-            int x = int.Parse(Ac_ReachStageSTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_ReachStageSTR", x + "|" + Ac_ReachStageSTR[1] + "|" + Ac_ReachStageSTR[2] + "|" + Ac_ReachStageSTR[3]);
+            int tier = int.Parse(Ac_ReachStageSTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_ReachStageSTR", tier + "|" + Ac_ReachStageSTR[1] + "|" + Ac_ReachStageSTR[2] + "|" + Ac_ReachStageSTR[3]);
         }
         if (Ac_UpgradedCar[0] >= Ac_UpgradedCar[int.Parse(Ac_UpgradedCarSTR[0]) + 1] && int.Parse(Ac_UpgradedCarSTR[0]) < 3)
         {
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_UpgradedCarSTR[int.Parse(Ac_UpgradedCarSTR[0]) + 1];
-            int x = int.Parse(Ac_UpgradedCarSTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_UpgradedCarSTR", x + "|" + Ac_UpgradedCarSTR[1] + "|" + Ac_UpgradedCarSTR[2] + "|" + Ac_UpgradedCarSTR[3]);
+            int tier = int.Parse(Ac_UpgradedCarSTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_UpgradedCarSTR", tier + "|" + Ac_UpgradedCarSTR[1] + "|" + Ac_UpgradedCarSTR[2] + "|" + Ac_UpgradedCarSTR[3]);
         }
         if (Ac_TotalStar[0] >= Ac_TotalStar[int.Parse(Ac_TotalStarSTR[0]) + 1] && int.Parse(Ac_TotalStarSTR[0]) < 3)
         {
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_TotalStarSTR[int.Parse(Ac_TotalStarSTR[0]) + 1];
-            int x = int.Parse(Ac_TotalStarSTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_TotalStarSTR", x + "|" + Ac_TotalStarSTR[1] + "|" + Ac_TotalStarSTR[2] + "|" + Ac_TotalStarSTR[3]);
+            int tier = int.Parse(Ac_TotalStarSTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_TotalStarSTR", tier + "|" + Ac_TotalStarSTR[1] + "|" + Ac_TotalStarSTR[2] + "|" + Ac_TotalStarSTR[3]);
         }
         if (Ac_TimeSpent[0] >= Ac_TimeSpent[int.Parse(Ac_TimeSpentSTR[0]) + 1] && int.Parse(Ac_TimeSpentSTR[0]) < 3)
         {
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_TimeSpentSTR[int.Parse(Ac_TimeSpentSTR[0]) + 1];
-            int x = int.Parse(Ac_TimeSpentSTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_TimeSpentSTR", x + "|" + Ac_TimeSpentSTR[1] + "|" + Ac_TimeSpentSTR[2] + "|" + Ac_TimeSpentSTR[3]);
+            int tier = int.Parse(Ac_TimeSpentSTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_TimeSpentSTR", tier + "|" + Ac_TimeSpentSTR[1] + "|" + Ac_TimeSpentSTR[2] + "|" + Ac_TimeSpentSTR[3]);
         }
         if (Ac_Fail[0] >= Ac_Fail[int.Parse(Ac_FailSTR[0]) + 1] && int.Parse(Ac_FailSTR[0]) < 3)
         {
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_FailSTR[int.Parse(Ac_FailSTR[0]) + 1];
-            int x = int.Parse(Ac_FailSTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_FailSTR", x + "|" + Ac_FailSTR[1] + "|" + Ac_FailSTR[2] + "|" + Ac_FailSTR[3]);
+            int tier = int.Parse(Ac_FailSTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_FailSTR", tier + "|" + Ac_FailSTR[1] + "|" + Ac_FailSTR[2] + "|" + Ac_FailSTR[3]);
         }
         if (Ac_GetAchievement[0] >= Ac_GetAchievement[int.Parse(Ac_GetAchievementSTR[0]) + 1] && int.Parse(Ac_GetAchievementSTR[0]) < 3)
         {
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_GetAchievementSTR[int.Parse(Ac_GetAchievementSTR[0]) + 1];
-            int x = int.Parse(Ac_GetAchievementSTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_GetAchievementSTR", x + "|" + Ac_GetAchievementSTR[1] + "|" + Ac_GetAchievementSTR[2] + "|" + Ac_GetAchievementSTR[3]);
+            int tier = int.Parse(Ac_GetAchievementSTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_GetAchievementSTR", tier + "|" + Ac_GetAchievementSTR[1] + "|" + Ac_GetAchievementSTR[2] + "|" + Ac_GetAchievementSTR[3]);
         }
         
         if (Ac_PowerUpUsed[0] >= Ac_PowerUpUsed[int.Parse(Ac_PowerUpUsedSTR[0]) + 1] && int.Parse(Ac_PowerUpUsedSTR[0]) < 3)
@@ -304,8 +304,8 @@ public class AchievementAndGlobalVar : MonoBehaviour
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_PowerUpUsedSTR[int.Parse(Ac_PowerUpUsedSTR[0]) + 1];
-            int x = int.Parse(Ac_PowerUpUsedSTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_PowerUpUsedSTR", x + "|" + Ac_PowerUpUsedSTR[1] + "|" + Ac_PowerUpUsedSTR[2] + "|" + Ac_PowerUpUsedSTR[3]);
+            int tier = int.Parse(Ac_PowerUpUsedSTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_PowerUpUsedSTR", tier + "|" + Ac_PowerUpUsedSTR[1] + "|" + Ac_PowerUpUsedSTR[2] + "|" + Ac_PowerUpUsedSTR[3]);
         }
 
         if (Ac_OpenCredit[0] >= Ac_OpenCredit[int.Parse(Ac_OpenCreditSTR[0]) + 1] && int.Parse(Ac_OpenCreditSTR[0]) < 3)
@@ -313,8 +313,8 @@ public class AchievementAndGlobalVar : MonoBehaviour
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_OpenCreditSTR[int.Parse(Ac_OpenCreditSTR[0]) + 1];
-            int x = int.Parse(Ac_OpenCreditSTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_OpenCreditSTR", x + "|" + Ac_OpenCreditSTR[1] + "|" + Ac_OpenCreditSTR[2] + "|" + Ac_OpenCreditSTR[3]);
+            int tier = int.Parse(Ac_OpenCreditSTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_OpenCreditSTR", tier + "|" + Ac_OpenCreditSTR[1] + "|" + Ac_OpenCreditSTR[2] + "|" + Ac_OpenCreditSTR[3]);
         }
         
         if (Ac_FailOnTutorial[0] >= Ac_FailOnTutorial[int.Parse(Ac_FailOnTutorialSTR[0]) + 1] && int.Parse(Ac_FailOnTutorialSTR[0]) < 3)
@@ -322,8 +322,8 @@ public class AchievementAndGlobalVar : MonoBehaviour
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_FailOnTutorialSTR[int.Parse(Ac_FailOnTutorialSTR[0]) + 1];
-            int x = int.Parse(Ac_FailOnTutorialSTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_FailOnTutorialSTR", x + "|" + Ac_FailOnTutorialSTR[1] + "|" + Ac_FailOnTutorialSTR[2] + "|" + Ac_FailOnTutorialSTR[3]);
+            int tier = int.Parse(Ac_FailOnTutorialSTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_FailOnTutorialSTR", tier + "|" + Ac_FailOnTutorialSTR[1] + "|" + Ac_FailOnTutorialSTR[2] + "|" + Ac_FailOnTutorialSTR[3]);
         }
         
         if (Ac_Forcebuy[0] >= Ac_Forcebuy[int.Parse(Ac_ForcebuySTR[0]) + 1] && int.Parse(Ac_ForcebuySTR[0]) < 3)
@@ -331,8 +331,8 @@ public class AchievementAndGlobalVar : MonoBehaviour
             achievementTab?.SetActive(false);
             achievementTab?.SetActive(true);
             text = Ac_ForcebuySTR[int.Parse(Ac_ForcebuySTR[0]) + 1];
-            int x = int.Parse(Ac_ForcebuySTR[0]) + 1;
-            PlayerPrefs.SetString("Ac_ForcebuySTR", x + "|" + Ac_ForcebuySTR[1] + "|" + Ac_ForcebuySTR[2] + "|" + Ac_ForcebuySTR[3]);
+            int tier = int.Parse(Ac_ForcebuySTR[0]) + 1;
+            PlayerPrefs.SetString("Ac_ForcebuySTR", tier + "|" + Ac_ForcebuySTR[1] + "|" + Ac_ForcebuySTR[2] + "|" + Ac_ForcebuySTR[3]);
         }
     }
 }

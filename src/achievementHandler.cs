@@ -64,11 +64,11 @@ public class achievementHandler : MonoBehaviour
         objText.GetComponent<Text>().text = got.ToString() + "/" + need.ToString();
         objBar.GetComponent<Image>().fillAmount = (float)got / need;
 
-        string[] test = PlayerPrefs.GetString(playerPrefName + "STR").Split('|');
+        string[] record = PlayerPrefs.GetString(playerPrefName + "STR").Split('|');
         ObjClaim.GetComponent<Button>().enabled = false;
         // claim selects the button sprite: 0 means not yet reached, 1 means claimable (the only
         // state with the button enabled), and 2 means already claimed.
-        if (test[idAc] == "done")
+        if (record[idAc] == "done")
         {
             claim = 2;
         }
@@ -85,10 +85,10 @@ public class achievementHandler : MonoBehaviour
     }
     public void claimBtn(int id)
     {
-        string[] test = PlayerPrefs.GetString(playerPrefName + "STR").Split('|');
-        test[id] = "done";
+        string[] record = PlayerPrefs.GetString(playerPrefName + "STR").Split('|');
+        record[id] = "done";
         // Only four fields are rebuilt, so the record must already hold at least four.
-        PlayerPrefs.SetString(playerPrefName + "STR", test[0] + "|" + test[1] + "|" + test[2] + "|" + test[3]);
+        PlayerPrefs.SetString(playerPrefName + "STR", record[0] + "|" + record[1] + "|" + record[2] + "|" + record[3]);
         PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin") + coin);
         PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + diamond);
 
