@@ -33,7 +33,7 @@ public class TileMap : MonoBehaviour {
 		tiles = new int[mapSizeX, mapSizeY];
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 tiles[x, y] = 0;
             }
@@ -49,7 +49,7 @@ public class TileMap : MonoBehaviour {
         // Initialize a Node for each spot in the array
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
 
                 nodes[x, y] = new Node();
@@ -62,7 +62,7 @@ public class TileMap : MonoBehaviour {
         // now that all nodes exist, calculate their neighbours
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x > 0 && tiles[x, y] >= 8)
                 {
@@ -94,7 +94,7 @@ public class TileMap : MonoBehaviour {
 	{
 		for(int x=0; x < mapSizeX; x++)
 		{
-			for(int y=0; y < mapSizeX; y++)
+			for(int y=0; y < mapSizeY; y++)
 			{
 				GameObject go = Instantiate(tileVisualPrefab, new Vector3(0,0,-5), Quaternion.identity);
 
@@ -253,7 +253,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 16) tiles[x, y]  += 3;
                 if (x == 17) tiles[x, y]  += 12;
@@ -307,7 +307,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 16) tiles[x, y]  += 3;
                 if (x == 17) tiles[x, y]  += 12;
@@ -386,7 +386,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 16) tiles[x, y]  += 3;
                 if (x == 17) tiles[x, y]  += 12;
@@ -464,7 +464,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -548,7 +548,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -632,7 +632,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -716,7 +716,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -795,7 +795,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 16) tiles[x, y]  += 3;
                 if (x == 17) tiles[x, y]  += 12;
@@ -871,7 +871,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -929,7 +929,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -1011,7 +1011,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -1105,7 +1105,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 6) tiles[x, y]  += 3;
                 if (x == 7) tiles[x, y]  += 12;
@@ -1159,7 +1159,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -1217,7 +1217,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 6) tiles[x, y]  += 3;
                 if (x == 7) tiles[x, y]  += 12;
@@ -1294,7 +1294,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -1381,7 +1381,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -1448,7 +1448,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -1525,7 +1525,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 24) tiles[x, y]  += 3;
                 if (x == 25) tiles[x, y]  += 12;
@@ -1606,7 +1606,7 @@ void generateLevel()
     {
         for (int x = 0; x < mapSizeX; x++)
         {
-            for (int y = 0; y < mapSizeX; y++)
+            for (int y = 0; y < mapSizeY; y++)
             {
                 if (x == 3 && y < 28) tiles[x, y]  += 3;
                 if (x == 14 && y > 25) tiles[x, y]  += 3;
